@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class Crash : MonoBehaviour {
+	bool explosionDamage;
+
+	// Use this for initialization
+	void Awake () {
+		explosionDamage=false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+	
+	void OnCollisionEnter( Collision Crash)
+	{
+		if(Crash.gameObject.tag=="obstacle")
+		{
+			print("Smoke");
+			GameManager.gameManager.Crash(explosionDamage);
+		}
+		if(Crash.gameObject.tag=="ExplosionArea")
+		{
+			print("Explosion");
+			explosionDamage=true;
+			GameManager.gameManager.Crash(explosionDamage);
+		}
+
+
+	}
+				
+		
+	
+}
