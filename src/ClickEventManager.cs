@@ -13,6 +13,31 @@ public class ClickEventManager : MonoBehaviour
         checkLocks();
     }
 
+    void OnEnable()
+    {
+        GoogleIABManager.purchaseSucceededEvent += purchaseSucceededEvent;
+        GoogleIABManager.purchaseFailedEvent += purchaseFailedEvent;
+        GoogleIABManager.queryInventorySucceededEvent += queryInventorySucceededEvent;
+        GoogleIABManager.queryInventoryFailedEvent += queryInventoryFailedEvent;
+    }
+
+    void OnDisable()
+    {
+        GoogleIABManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+        GoogleIABManager.purchaseFailedEvent -= purchaseFailedEvent;
+        GoogleIABManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
+        GoogleIABManager.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+    }
+
+    void Update()
+    {
+        if (Input.GetMouseButtonUp(0))
+        {
+            GUIElement clicked = Camera.main.GetComponent<GUILayer>().HitTest(Input.mousePosition);
+            CheckGUIClick(clicked != null ? clicked.name : null);
+        }
+    }
+
     void checkLocks()
     {
         
@@ -20,7 +45,7 @@ public class ClickEventManager : MonoBehaviour
         {
             print("store Checking...............");
 
-            if(PlayerPrefs.GetString("NoAdsDone")=="true")
+            if(PlayerPrefs.GetString("NoAds")=="true")
             {
                 GameObject.Find("Btn_BuyNoAds").gameObject.SetActive(false);
             }
@@ -49,6 +74,7 @@ public class ClickEventManager : MonoBehaviour
     {
         if(purchase.productId=="com.integer.rooftopcarparking.noads")
         {
+            PromiseAdsManager.Instance.RemoveAds();
             GameObject.Find("Btn_BuyNoAds").gameObject.SetActive(false);
         }
 
