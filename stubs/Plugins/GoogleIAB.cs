@@ -36,8 +36,9 @@ public static class GoogleIAB
 {
     static string[] owned = new string[0];
 
-    /// <summary>The key billing was started with.</summary>
+    /// <summary>The key billing was started with, and the products the inventory was last asked for.</summary>
     public static string publicKey;
+    public static string[] queried;
 
     public static void init(string key) { publicKey = key; }
 
@@ -49,6 +50,7 @@ public static class GoogleIAB
 
     public static void queryInventory(string[] skus)
     {
+        queried = skus;
         GoogleIABManager.Inventory(skus.Where(owned.Contains).Select(s => new GooglePurchase { productId = s }).ToList(),
             skus.Select(s => new GoogleSkuInfo { productId = s }).ToList());
     }
