@@ -84,6 +84,55 @@ public abstract class Host
         }
     }
 
+    /// <summary>The player's car prefab as Resources holds it: body, front and back markers, wheels on the ground.</summary>
+    protected static GameObject CarPrefab()
+    {
+        GameObject car = new GameObject("1_Car") { tag = "Player" };
+        Resources.Add("1_Car", car);
+        car.AddComponent<Rigidbody>();
+        car.AddComponent<BoxCollider>();
+        foreach (Type t in new[] { typeof(CarUserControl), typeof(Crash), typeof(Path_Follow), typeof(CarSelfRighting) }) car.AddComponent(t);
+        foreach (string marker in new[] { "CarFront", "CarBack" }) Part(car, marker, new Vector3(0, 0, marker == "CarFront" ? 1 : -1));
+        Part(car, "Wheels", new Vector3(0, -0.5f, 0)).AddComponent<GroundedCar>();
+        return car;
+    }
+
+    /// <summary>A part of a prefab: a small trigger box at that local point.</summary>
+    protected static GameObject Part(GameObject parent, string name, Vector3 at)
+    {
+        BoxCollider box = Box(name, Vector3.zero, "Untagged", true);
+        box.transform.parent = parent.transform;
+        box.transform.localPosition = at;
+        box.size = new Vector3(0.8f, 0.2f, 0.2f);
+        return box.gameObject;
+    }
+
+    /// <summary>A level as its scene holds it, loaded after the splash; more adds the level's own pieces.</summary>
+    protected static GameManager Level(string name, Action more = null)
+    {
+        GameManager manager = null;
+        Boot();
+        Load(name, () =>
+        {
+            GameObject controls = new GameObject("PlayAreaControls");
+            foreach (string pedal in new[] { "Acceleration", "Brake", "Acceleration_Pressed", "Brake_Pressed" })
+                Gui(pedal, pedal.StartsWith("Brake") ? 0.7f : 0.85f, 0.1f).transform.parent = controls.transform;
+            Add<steerworking>(Gui("SteeringWheel", 0.05f, 0.1f).gameObject);
+            Add<changetexture>(Gui("GearLever", 0.55f, 0.1f).gameObject);
+            foreach (string place in new[] { "StartPosition", "Explosion", "Fire (Complex)" }) new GameObject(place);
+            Gui("PenaltyTime", 0.4f, 0.8f);
+            Gui("HelpPopUp", 0.3f, 0.3f);
+            Box("Road", new Vector3(0, -1, 0)).size = new Vector3(100, 1, 100);
+            Box("Cone", new Vector3(0, 0, 20), "obstacle").transform.parent = new GameObject("VLC").transform;
+            Add<DamageDisplay>(Gui("Damage", 0.9f, 0.9f).gameObject);
+            Make<TimerControl>("Timer");
+            if (more != null) more();
+            manager = Make<GameManager>("GameManager");
+        });
+        Engine.Step(Frame);
+        return manager;
+    }
+
     protected static GUITexture Gui(string name, float x, float y)
     {
         GUITexture t = new GameObject(name).AddComponent<GUITexture>();
