@@ -109,6 +109,7 @@ public class LevelTests : Host
             Assert.Equal(hit == 1 ? damage._firstHit : damage._finalHit, damage.guiTexture.texture);
             Drive(car, 0, 0);
         }
+        Assert.InRange(TimerControl.missionTimer, 45, 46);
         Assert.Equal(3, GameObject.FindGameObjectsWithTag("Untagged").Count(o => o.name == "One shot audio" && o.audio.clip == manager.vlcSound));
         Assert.True(manager.smoke1.activeSelf && GameObject.Find("PlayAreaControls") == null);
         Engine.Run(1.6f);

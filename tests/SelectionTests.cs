@@ -67,25 +67,23 @@ public class SelectionTests : Host
         Assert.Equal(("Intro", "Beginner"), (Application.loadedLevelName, StaticVariables.modeSelected));
     }
 
-    [Theory]
-    [InlineData("Beginner", 0, 0, 3)]
-    [InlineData("Beginner", 4, 3, 3)]
-    [InlineData("Beginner", 5, 0, -1)]
-    [InlineData("Advance", 5, 4, 8)]
-    [InlineData("Advance", 9, 8, 8)]
-    [InlineData("Advance", 10, 0, -1)]
-    [InlineData("Extreme", 10, 9, 13)]
-    [InlineData("Extreme", 14, 13, 13)]
-    [InlineData("Extreme", 15, 0, -1)]
-    public void Locks_show_the_levels_of_the_mode_not_reached_yet(string mode, int unlocked, int first, int last)
+    [Fact]
+    public void Locks_show_the_levels_of_the_mode_from_the_saved_level_on()
     {
-        StaticVariables.modeSelected = mode;
-        PlayerPrefs.SetInt(GameEnumCars.UnlockedLevels, unlocked);
-        Make<LockedLevelCheck>("Locks", l => l.Lock = Enumerable.Range(0, 14).Select(i => Gui("Lock" + i, 0, 0)).ToArray());
-        Engine.Step(Frame);
-        Assert.Equal(Enumerable.Range(first, last - first + 1), LocksShown());
-        LockedLevelCheck.lockRemove.LockOn();
-        Assert.Equal(Enumerable.Range(first, last - first + 1), LocksShown());
+        foreach ((string mode, int low, int high) in new[] { ("Beginner", 0, 3), ("Advance", 4, 8), ("Extreme", 9, 13) })
+            for (int unlocked = 0; unlocked <= 15; unlocked++)
+            {
+                Fresh();
+                StaticVariables.modeSelected = mode;
+                PlayerPrefs.SetInt(GameEnumCars.UnlockedLevels, unlocked);
+                Make<LockedLevelCheck>("Locks", l => l.Lock = Enumerable.Range(0, 14).Select(i => Gui("Lock" + i, 0, 0)).ToArray());
+                Engine.Step(Frame);
+                int first = System.Math.Max(low, unlocked - 1);
+                int[] shown = Enumerable.Range(first, System.Math.Max(0, high - first + 1)).ToArray();
+                Assert.Equal(shown, LocksShown());
+                LockedLevelCheck.lockRemove.LockOn();
+                Assert.Equal(shown, LocksShown());
+            }
     }
 
     [Fact]
