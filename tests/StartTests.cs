@@ -20,12 +20,12 @@ public class StartTests : Host
         GameObject ad = new GameObject("MenuAd");
         Resources.Add("Prefabs/MenuAd", ad);
         MenuAdButtonHandler handler = ad.AddComponent<MenuAdButtonHandler>();
-        handler.MenuAd = Part(ad, "Image", Vector3.zero);
-        handler.CloseButton = Part(ad, "Close", new Vector3(0, 4, -1));
+        handler.MenuAd = PromoPart(ad, "Image", Vector3.zero);
+        handler.CloseButton = PromoPart(ad, "Close", new Vector3(0, 4, -1));
         MainCamera(new Vector3(0, 0, -10));
     }
 
-    static GameObject Part(GameObject parent, string name, Vector3 at)
+    static GameObject PromoPart(GameObject parent, string name, Vector3 at)
     {
         GameObject part = Box(name, at).gameObject;
         part.transform.parent = parent.transform;
