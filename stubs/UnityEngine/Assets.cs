@@ -81,7 +81,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public float volume = 1;
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = true; }
@@ -94,7 +93,6 @@ namespace UnityEngine
             shot.transform.position = position;
             AudioSource source = shot.AddComponent<AudioSource>();
             source.clip = clip;
-            source.volume = volume;
             source.Play();
         }
     }
@@ -124,7 +122,6 @@ namespace UnityEngine
         readonly byte[] data;
 
         public readonly string error;
-        public bool isDone { get { return true; } }
         public string text { get { return data == null ? "" : System.Text.Encoding.UTF8.GetString(data); } }
         public Texture2D texture { get { return data == null ? null : Texture2D.FromBytes(data); } }
 

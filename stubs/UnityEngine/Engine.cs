@@ -255,9 +255,7 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
@@ -265,7 +263,7 @@ namespace UnityEngine
         internal double until;
     }
 
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
@@ -276,7 +274,7 @@ namespace UnityEngine
         public static float time { get { return (float)Engine.now; } }
         public static float deltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1;
-        public static int frameCount { get; internal set; }
+        internal static int frameCount;
     }
 
     public static class Screen
@@ -291,7 +289,7 @@ namespace UnityEngine
         public static readonly List<string> OpenedURLs = new List<string>();
 
         public static string loadedLevelName { get; internal set; } = "";
-        public static RuntimePlatform platform { get; set; }
+        public static RuntimePlatform platform { get; internal set; }
         public static NetworkReachability internetReachability { get; set; }
         public static string dataPath { get; set; } = AppContext.BaseDirectory.TrimEnd('/');
 
@@ -313,7 +311,6 @@ namespace UnityEngine
     {
         static readonly bool[] held = new bool[3], wasHeld = new bool[3], down = new bool[3], up = new bool[3];
         static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
-        static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
         public static Vector3 mousePosition { get; set; }
         public static Touch[] touches { get; set; } = new Touch[0];
@@ -325,12 +322,12 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return down[button]; }
         public static bool GetMouseButtonUp(int button) { return up[button]; }
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-        public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0; }
+        /// <summary>No axis is driven here: every axis reads 0.</summary>
+        public static float GetAxis(string axisName) { return 0; }
 
         /// <summary>Host side: a button held or let go; its Down or Up edge is seen in the next frame only.</summary>
         public static void SetMouseButton(int button, bool pressed) { held[button] = pressed; }
         public static void SetKey(KeyCode key, bool pressed) { if (pressed) keys.Add(key); else keys.Remove(key); }
-        public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
 
         internal static void NextFrame()
         {
@@ -346,7 +343,6 @@ namespace UnityEngine
         {
             for (int i = 0; i < 3; i++) held[i] = wasHeld[i] = down[i] = up[i] = false;
             keys.Clear();
-            axes.Clear();
             touches = new Touch[0];
             mousePosition = Vector3.zero;
         }

@@ -10,13 +10,13 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float drag, mass = 1;
+        public float drag;
         public bool isKinematic;
 
+        /// <summary>A body of mass 1: an impulse changes the velocity at once, an acceleration over the frame.</summary>
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            if (mode == ForceMode.Impulse) velocity += force / mass;
-            else velocity += (mode == ForceMode.Force ? force / mass : force) * Time.deltaTime;
+            velocity += mode == ForceMode.Impulse ? force : force * Time.deltaTime;
         }
     }
 
@@ -51,7 +51,7 @@ namespace UnityEngine
 
     public class Collision
     {
-        public readonly Collider collider;
+        readonly Collider collider;
         public Collision(Collider other) { collider = other; }
         public GameObject gameObject { get { return collider.gameObject; } }
     }
@@ -140,7 +140,7 @@ namespace UnityEngine
                     far = Math.Min(far, Math.Max(t1, t2));
                 }
                 if (near <= far && near < hitInfo.distance)
-                    hitInfo = new RaycastHit { collider = box, distance = near, point = ray.origin + ray.direction * near };
+                    hitInfo = new RaycastHit { collider = box, distance = near };
             }
             return hitInfo.collider != null;
         }
