@@ -55,7 +55,7 @@ namespace UnityEngine
             EndOfFrame();
         }
 
-        /// <summary>Frames of 1/60 s for the given scaled-free span.</summary>
+        /// <summary>Frames of 1/60 s, as many as the span holds.</summary>
         public static void Run(float seconds)
         {
             for (int i = (int)Math.Round(seconds * 60); i > 0; i--) Step(1f / 60);
