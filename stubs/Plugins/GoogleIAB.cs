@@ -12,10 +12,7 @@ public class GooglePurchase
     public string productId;
 }
 
-public class GoogleSkuInfo
-{
-    public string productId;
-}
+public class GoogleSkuInfo { }
 
 public static class GoogleIABManager
 {
@@ -52,7 +49,7 @@ public static class GoogleIAB
     {
         queried = skus;
         GoogleIABManager.Inventory(skus.Where(owned.Contains).Select(s => new GooglePurchase { productId = s }).ToList(),
-            skus.Select(s => new GoogleSkuInfo { productId = s }).ToList());
+            skus.Select(s => new GoogleSkuInfo()).ToList());
     }
 
     /// <summary>Test side only: marks a product as paid for.</summary>

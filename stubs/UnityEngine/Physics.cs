@@ -148,7 +148,8 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60, orthographicSize = 5;
+        internal float fieldOfView = 60;
+        public float orthographicSize = 5;
         public bool orthographic;
 
         /// <summary>The enabled camera tagged MainCamera.</summary>
