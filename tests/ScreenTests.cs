@@ -133,6 +133,9 @@ public class ScreenTests : Host
         Assert.Same(icon, MadTransform.FindChild<GUITexture>(root.transform));
         Assert.Equal(new[] { icon, copy.transform.GetChild(0).guiTexture }, MadTransform.FindChildren<GUITexture>(root.transform));
         Assert.Same(label, MadTransform.FindParent<GUIText>(icon.transform));
+        label.text = "75%";
+        GUIText copied = MadTransform.CreateChild(root.transform, "Copied", label);
+        Assert.Equal(("75%", 1), (copied.text, copied.gameObject.GetComponents<GUIText>().Length));
         Matrix4x4 m = Matrix4x4.identity;
         MadMatrix.Translate(ref m, 1, 2, 3);
         MadMatrix.Scale(ref m, 2, 2, 2);

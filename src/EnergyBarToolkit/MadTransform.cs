@@ -27,7 +27,7 @@ public class MadTransform
 		where T: Component
 	{
 		GameObject child = CreateChild(parent, name, template.gameObject);
-		return child.AddComponent<T>();
+		return child.GetComponent<T>();
 	}
 	
 	
