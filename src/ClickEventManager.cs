@@ -221,6 +221,7 @@ public class ClickEventManager : MonoBehaviour
 
 			case "Btn_GHome":
 				Time.timeScale = 1.0f;
+				StaticVariables.gameComplete = false;
 				LoadingGame.levelNameLoad="Intro";
 				Application.LoadLevel("LoadingGame");
 				break;

@@ -75,12 +75,11 @@ public class LevelWinScript : MonoBehaviour
             StaticVariables.levelScore = 200;
         }
 
-        // Adds to the stored total every time Start runs, so loading this screen twice for one win
-        // counts the score twice.
-        PlayerPrefs.SetInt(GameEnumCars.totalScore, PlayerPrefs.GetInt(GameEnumCars.totalScore) + StaticVariables.levelScore);
+        // Adds to the stored total once per win; the game-complete load that follows adds nothing.
+        if (!StaticVariables.gameComplete)
+            PlayerPrefs.SetInt(GameEnumCars.totalScore, PlayerPrefs.GetInt(GameEnumCars.totalScore) + StaticVariables.levelScore);
 
-        // Stars and scores are shown only on the normal level page; the total is still updated
-        // above on game complete.
+        // Stars and scores are shown only on the normal level page.
         if (!StaticVariables.gameComplete) 
         {
             gameWinPage.gameObject.SetActive(false);

@@ -43,7 +43,11 @@ public class ScreenTests : Host
         StaticVariables.gameComplete = true;
         win = Win();
         Assert.True(win.gameWinPage.activeSelf && !win.levelWinPage.activeSelf);
-        Assert.Equal(2500, PlayerPrefs.GetInt(GameEnumCars.totalScore));
+        Assert.Equal(1500, PlayerPrefs.GetInt(GameEnumCars.totalScore));
+        ClickEventManager.CheckGUIClick("Btn_GHome");
+        win = Win();
+        Engine.Run(2.1f);
+        Assert.Equal(("500", 3), (win.levelScore.text, Stars(win)));
     }
 
     [Theory]
