@@ -320,22 +320,22 @@ public class CarSelection : MonoBehaviour {
 	void CarLockCheck()
 	{
 		// Every 3 levels unlock one more car: 3 to 5 gives 2 cars, 12 or more gives 5. Below 3
-		// levels the stored value is left alone.
+		// levels the stored value is left alone, and a higher one (all cars bought) is never lowered.
 		if(PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels) >= 3 && PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels) < 6)
 	    {
-	        PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, 2);
+	        PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, Mathf.Max(2, PlayerPrefs.GetInt(GameEnumCars.UnlockedCars)));
 	    }
 	    else if (PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels) >= 6 && PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels) < 9)
 	    {
-	        PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, 3);
+	        PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, Mathf.Max(3, PlayerPrefs.GetInt(GameEnumCars.UnlockedCars)));
 	    }
 	    else if (PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels) >= 9 && PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels) < 12)
 	    {
-	        PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, 4);
+	        PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, Mathf.Max(4, PlayerPrefs.GetInt(GameEnumCars.UnlockedCars)));
 	    }
 	    else if (PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels) >= 12)
 	    {
-	        PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, 5);
+	        PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, Mathf.Max(5, PlayerPrefs.GetInt(GameEnumCars.UnlockedCars)));
 	    }
 	}
 }

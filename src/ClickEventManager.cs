@@ -47,17 +47,17 @@ public class ClickEventManager : MonoBehaviour
 
             if(PlayerPrefs.GetString("NoAds")=="true")
             {
-                GameObject.Find("Btn_BuyNoAds").gameObject.SetActive(false);
+                GameObject.Find("Btn_BuyNoAds")?.gameObject.SetActive(false);
             }
 
             if(PlayerPrefs.GetInt(GameEnumCars.UnlockedCars)>=5)
             {
-                GameObject.Find("Btn_BuyCars").gameObject.SetActive(false);
+                GameObject.Find("Btn_BuyCars")?.gameObject.SetActive(false);
             }
 
             if(PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels)>=15)
             {
-                GameObject.Find("Btn_BuyLevels").gameObject.SetActive(false);
+                GameObject.Find("Btn_BuyLevels")?.gameObject.SetActive(false);
             }
         }
         else
@@ -75,19 +75,19 @@ public class ClickEventManager : MonoBehaviour
         if(purchase.productId=="com.integer.rooftopcarparking.noads")
         {
             PromiseAdsManager.Instance.RemoveAds();
-            GameObject.Find("Btn_BuyNoAds").gameObject.SetActive(false);
+            GameObject.Find("Btn_BuyNoAds")?.gameObject.SetActive(false);
         }
 
         if(purchase.productId=="com.integer.rooftopcarparking.unlockallcars")
         {
             PlayerPrefs.SetInt(GameEnumCars.UnlockedCars,5);
-            GameObject.Find("Btn_BuyCars").gameObject.SetActive(false);
+            GameObject.Find("Btn_BuyCars")?.gameObject.SetActive(false);
         }
 
         if(purchase.productId=="com.integer.rooftopcarparking.unlockalllevels")
         {
             PlayerPrefs.SetInt(GameEnumCars.UnlockedLevels,15);
-            GameObject.Find("Btn_BuyLevels").gameObject.SetActive(false);
+            GameObject.Find("Btn_BuyLevels")?.gameObject.SetActive(false);
         }
         checkLocks();
     }
@@ -117,13 +117,13 @@ public class ClickEventManager : MonoBehaviour
             if(p.productId=="com.integer.rooftopcarparking.unlockallcars")
             {
                 PlayerPrefs.SetInt(GameEnumCars.UnlockedCars,5);
-                GameObject.Find("Btn_BuyCars").gameObject.SetActive(false);
+                GameObject.Find("Btn_BuyCars")?.gameObject.SetActive(false);
             }
             
             if(p.productId=="com.integer.rooftopcarparking.unlockalllevels")
             {
                 PlayerPrefs.SetInt(GameEnumCars.UnlockedLevels,15);
-                GameObject.Find("Btn_BuyLevels").gameObject.SetActive(false);
+                GameObject.Find("Btn_BuyLevels")?.gameObject.SetActive(false);
             }
         }
         checkLocks();

@@ -177,22 +177,22 @@ public class LevelWinScript : MonoBehaviour
         }
         
         // Cars by unlocked level: below 3 unchanged, 3 to 5 gives 2, 6 to 8 gives 3, 9 to 11 gives
-        // 4, 12 and up gives 5.
+        // 4, 12 and up gives 5; a higher saved count (all cars bought) is never lowered.
         if(PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels) >= 3 && PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels) < 6)
         {
-            PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, 2);
+            PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, Mathf.Max(2, PlayerPrefs.GetInt(GameEnumCars.UnlockedCars)));
         }
         else if(PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels) >= 6 && PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels) < 9)
         {
-            PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, 3);
+            PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, Mathf.Max(3, PlayerPrefs.GetInt(GameEnumCars.UnlockedCars)));
         }
         else if(PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels) >= 9 && PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels) < 12)
         {
-            PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, 4);
+            PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, Mathf.Max(4, PlayerPrefs.GetInt(GameEnumCars.UnlockedCars)));
         }
         else if(PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels) >= 12)
         {
-            PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, 5);
+            PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, Mathf.Max(5, PlayerPrefs.GetInt(GameEnumCars.UnlockedCars)));
         }
     }
 

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using ChartboostSDK;
 using UnityEngine;
@@ -98,33 +100,43 @@ public class MenuTests : Host
     }
 
     [Fact]
-    public void Store_buy_unpaid_unlocks_nothing_and_asks_billing_for_the_inventory()
+    public void Store_buy_unpaid_unlocks_nothing_and_the_inventory_restores_owned_products_past_a_hidden_button()
     {
+        PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, 5);
         IntroManager intro = Menu();
+        foreach (string sku in IntegerInApps.Instance.allSkus.Skip(1)) GoogleIAB.markOwnedForTest(sku);
         Click(intro.Btn_Store);
         Engine.Run(1.5f);
         StorePage store = intro.storePage.GetComponent<StorePage>();
-        Click(store.Btn_BuyCars);
-        Assert.Equal(0, PlayerPrefs.GetInt(GameEnumCars.UnlockedCars));
-        Assert.True(store.Btn_BuyCars.gameObject.activeSelf);
+        Click(store.Btn_BuyNoAds);
+        Assert.Equal(("", 15), (PlayerPrefs.GetString("NoAds"), PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels)));
+        Assert.True(store.Btn_BuyNoAds.gameObject.activeSelf && !store.Btn_BuyCars.gameObject.activeSelf && !store.Btn_BuyLevels.gameObject.activeSelf);
         Assert.Equal(IntegerInApps.Instance.allSkus, GoogleIAB.queried);
         Assert.Equal("", GoogleIAB.publicKey);
     }
 
     [Fact]
-    public void Store_products_owned_unlock_stop_ads_hide_their_buttons_and_stay_hidden_at_the_next_start()
+    public void Store_products_owned_unlock_stop_ads_hide_their_buttons_and_stay_so_through_car_selection_and_the_next_start()
     {
+        PlayerPrefs.SetInt(GameEnumCars.UnlockedLevels, 4);
         IntroManager intro = Menu();
         foreach (string sku in IntegerInApps.Instance.allSkus) GoogleIAB.markOwnedForTest(sku);
         Click(intro.Btn_Store);
         Engine.Run(1.5f);
         StorePage store = intro.storePage.GetComponent<StorePage>();
-        GUITexture[] buttons = { store.Btn_BuyNoAds, store.Btn_BuyCars, store.Btn_BuyLevels };
-        foreach (GUITexture button in buttons) Click(button);
-        Assert.Equal(("true", 5, 15), (PlayerPrefs.GetString("NoAds"), PlayerPrefs.GetInt(GameEnumCars.UnlockedCars), PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels)));
-        Assert.DoesNotContain(buttons, b => b.gameObject.activeSelf);
+        TextWriter log = Console.Error;
+        StringWriter errors = new StringWriter();
+        Console.SetError(errors);
+        Click(store.Btn_BuyNoAds);
+        Click(store.Btn_BuyCars);
+        Load("CarSelection", () => Make<CarSelection>("CarSelection"));
+        Assert.Equal(5, PlayerPrefs.GetInt(GameEnumCars.UnlockedCars));
         Application.LoadLevel("Intro");
         Engine.Run(2 * Frame);
+        ClickEventManager.CheckGUIClick("Btn_BuyLevels");
+        Console.SetError(log);
+        Assert.DoesNotContain("ClickEventManager", errors.ToString());
+        Assert.Equal(("true", 5, 15), (PlayerPrefs.GetString("NoAds"), PlayerPrefs.GetInt(GameEnumCars.UnlockedCars), PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels)));
         store = IntroManager.introManagerScript.storePage.GetComponent<StorePage>();
         Assert.DoesNotContain(new[] { store.Btn_BuyNoAds, store.Btn_BuyCars, store.Btn_BuyLevels }, b => b.gameObject.activeSelf);
     }

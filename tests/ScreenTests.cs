@@ -34,9 +34,10 @@ public class ScreenTests : Host
         StaticVariables.levelTime = 40;
         StaticVariables.currentLevel = 5;
         PlayerPrefs.SetInt(GameEnumCars.totalScore, 1000);
+        PlayerPrefs.SetInt(GameEnumCars.UnlockedCars, 5);
         LevelWinScript win = Win();
         Assert.Equal((500, "500", "1500"), (StaticVariables.levelScore, win.levelScore.text, win.totalScore.text));
-        Assert.Equal((6, 3), (PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels), PlayerPrefs.GetInt(GameEnumCars.UnlockedCars)));
+        Assert.Equal((6, 5), (PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels), PlayerPrefs.GetInt(GameEnumCars.UnlockedCars)));
         Engine.Run(2.1f);
         Assert.Equal(3, Stars(win));
         Assert.False(win.gameWinPage.activeSelf);
