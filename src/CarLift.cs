@@ -7,11 +7,7 @@ public class CarLift : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		// The static flag persists between scenes and is only ever set here, never cleared.
-		if(Application.loadedLevelName == "Level13")
-		{
-			_camPosi = true;
-		}
+		_camPosi = Application.loadedLevelName == "Level13";
 	}
 	
 	// Update is called once per frame

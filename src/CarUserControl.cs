@@ -130,8 +130,8 @@ Input.multiTouchEnabled = true;
 				}
 			}
 		}
-		// Once no finger is down, a car frozen by hard braking is released.
-		if (Input.touchCount <= 0 && rigidbody.isKinematic == true)
+		// Once no finger is down, a car frozen by hard braking is released; a paused car stays frozen.
+		if (Input.touchCount <= 0 && rigidbody.isKinematic == true && StaticVariables.gamePaused == false)
 		{
 			rigidbody.isKinematic = false;
 		}

@@ -17,6 +17,7 @@ public class Crash : MonoBehaviour {
 		if(Crash.gameObject.tag=="obstacle")
 		{
 			print("Smoke");
+			StaticVariables._toppled = transform.up.y <= 0;
 			GameManager.gameManager.Crash(explosionDamage);
 		}
 		if(Crash.gameObject.tag=="ExplosionArea")

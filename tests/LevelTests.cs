@@ -123,9 +123,9 @@ public class LevelTests : Host
     public void Explosions_fail_at_once_bottom_hits_count_and_a_toppled_car_fails_at_its_hit(string what)
     {
         Part(CarPrefab(), "Bottom", new Vector3(0, -0.4f, 0)).AddComponent<Bottomhit>();
-        StaticVariables._toppled = what == "toppled";
         GameManager manager = Level("Level05", () => Box("Hazard", new Vector3(0, -0.4f, 10), what == "toppled" ? "obstacle" : what));
         Engine.Step(Frame);
+        if (what == "toppled") Car().transform.rotation = Quaternion.Euler(0, 0, 180);
         Drive(Car(), 0, 10);
         Assert.Equal(what == "Ground" ? 15 : 0, StaticVariables._penaltyTime);
         Assert.Equal(what == "ExplosionArea", manager.explosion.activeSelf);
@@ -199,11 +199,14 @@ public class LevelTests : Host
         Level("Level07");
         Engine.Step(Frame);
         GameObject pause = new GameObject("PauseWindow");
+        Car().rigidbody.velocity = new Vector3(0, 0, 7);
         StaticVariables.gamePaused = true;
         CarUserControl.carKinematicStop.StopPauseCar(GameObject.Find("PlayAreaControls"), pause);
-        Assert.True(Car().rigidbody.isKinematic);
+        Engine.Run(1);
+        Assert.Equal(Vector3.zero, Car().transform.position);
         StaticVariables.gamePaused = false;
         CarUserControl.carKinematicStop.StopPauseCar(GameObject.Find("PlayAreaControls"), pause);
-        Assert.False(Car().rigidbody.isKinematic);
+        Engine.Run(1);
+        Assert.True(Car().transform.position.z > 1);
     }
 }

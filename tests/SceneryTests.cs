@@ -69,6 +69,19 @@ public class SceneryTests : Host
         Input.SetKey(KeyCode.V, true);
         Engine.Step(Frame);
         Assert.True(rig.activeSelf && Time.timeScale == 1);
+        Input.SetKey(KeyCode.V, false);
+        Load("Level14", () =>
+        {
+            car = PlayerCar();
+            rig = new GameObject("Car Camera Rig");
+            cctv = new GameObject("CCTV Camera");
+            Make<CameraCinematic>("Cinema");
+            Add<CarLift>(Box("Lift", new Vector3(0, 0, 30), "Untagged", true).gameObject);
+            Add<CarLand>(Box("Land", new Vector3(0, 0, 40), "Untagged", true).gameObject);
+        });
+        MoveTo(car, 0, 30);
+        MoveTo(car, 0, 40);
+        Assert.True(!cctv.activeSelf && rig.activeSelf && Time.timeScale == 1);
     }
 
     [Fact]
