@@ -133,11 +133,10 @@ public class LevelTests : Host
         Assert.Equal(what == "Ground" ? "Level05" : "LevelFail", Application.loadedLevelName);
     }
 
-    static ParkingTrigger ParkingLevel()
+    static ParkingTrigger ParkingLevel(string level)
     {
         ParkingTrigger spot = null;
-        CarPrefab();
-        Level("Level06", () =>
+        Level(level, () =>
         {
             Box("Marker1", new Vector3(0, 0, 5), "Path", true);
             Box("Marker2", new Vector3(0, 0, 10), "Path", true);
@@ -157,7 +156,8 @@ public class LevelTests : Host
     [Fact]
     public void Parking_after_every_marker_fills_the_bar_and_two_seconds_inside_win_the_level()
     {
-        ParkingTrigger spot = ParkingLevel();
+        CarPrefab();
+        ParkingTrigger spot = ParkingLevel("Level04");
         GameObject car = Car();
         Drive(car, 0, 5);
         Drive(car, 0, 10);
@@ -170,12 +170,20 @@ public class LevelTests : Host
         Engine.Run(0.6f);
         Assert.Equal("LevelWin", Application.loadedLevelName);
         Assert.Equal(TimerControl.missionTimer, StaticVariables.levelTime);
+        ParkingLevel("Level09");
+        car = Car();
+        Drive(car, 0, 5);
+        Drive(car, 0, 10);
+        Drive(car, 10, 30);
+        Engine.Run(2.6f);
+        Assert.Equal("LevelWin", Application.loadedLevelName);
     }
 
     [Fact]
     public void Parking_counts_nothing_before_every_marker_and_pulling_out_first_wins_nothing()
     {
-        ParkingTrigger spot = ParkingLevel();
+        CarPrefab();
+        ParkingTrigger spot = ParkingLevel("Level06");
         GameObject car = Car();
         Drive(car, 0, 5);
         Drive(car, 10, 30);

@@ -218,7 +218,7 @@ namespace UnityEngine
             map[s] = t;
             foreach (Component c in source.components.Where(c => !(c is Transform)))
             {
-                Component k = (Component)c.Copy();
+                Component k = c is MonoBehaviour ? CopyScript((MonoBehaviour)c) : (Component)c.Copy();
                 k.gameObject = copy;
                 Behaviour b = k as Behaviour;
                 if (b != null) b.awoken = b.started = b.onEnableSent = false;
@@ -231,6 +231,17 @@ namespace UnityEngine
                 ct.parentTransform = t;
                 t.children.Add(ct);
             }
+            return copy;
+        }
+
+        /// <summary>A script's copy: a new instance of its class, given the fields the engine serializes.</summary>
+        static MonoBehaviour CopyScript(MonoBehaviour source)
+        {
+            MonoBehaviour copy = (MonoBehaviour)Activator.CreateInstance(source.GetType(), true);
+            copy.enabled = source.enabled;
+            for (Type t = source.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) f.SetValue(copy, f.GetValue(source));
             return copy;
         }
 
@@ -311,6 +322,7 @@ namespace UnityEngine
     {
         static readonly bool[] held = new bool[3], wasHeld = new bool[3], down = new bool[3], up = new bool[3];
         static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        static float lastMouseX, mouseMoveX;
 
         public static Vector3 mousePosition { get; set; }
         public static Touch[] touches { get; set; } = new Touch[0];
@@ -322,8 +334,8 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return down[button]; }
         public static bool GetMouseButtonUp(int button) { return up[button]; }
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-        /// <summary>No axis is driven here: every axis reads 0.</summary>
-        public static float GetAxis(string axisName) { return 0; }
+        /// <summary>"Mouse X" reads the mouse's horizontal move since the last frame; no other axis is driven.</summary>
+        public static float GetAxis(string axisName) { return axisName == "Mouse X" ? mouseMoveX : 0; }
 
         /// <summary>Host side: a button held or let go; its Down or Up edge is seen in the next frame only.</summary>
         public static void SetMouseButton(int button, bool pressed) { held[button] = pressed; }
@@ -337,6 +349,8 @@ namespace UnityEngine
                 up[i] = !held[i] && wasHeld[i];
                 wasHeld[i] = held[i];
             }
+            mouseMoveX = mousePosition.x - lastMouseX;
+            lastMouseX = mousePosition.x;
         }
 
         internal static void Reset()
@@ -345,6 +359,7 @@ namespace UnityEngine
             keys.Clear();
             touches = new Touch[0];
             mousePosition = Vector3.zero;
+            lastMouseX = mouseMoveX = 0;
         }
     }
 
