@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -195,6 +196,16 @@ public abstract class Host
     }
 
     /// <summary>A game config as the ad server sends it; st is the state list, more holds extra nodes.</summary>
+    /// <summary>What is logged as an error while the action runs.</summary>
+    protected static string ErrorsDuring(Action action)
+    {
+        TextWriter log = Console.Error;
+        StringWriter errors = new StringWriter();
+        Console.SetError(errors);
+        try { action(); } finally { Console.SetError(log); }
+        return errors.ToString();
+    }
+
     protected static byte[] Config(string st, string more = "", string gameAttributes = "")
     {
         return Encoding.UTF8.GetBytes("<gameconfigs><g1 st=\"" + st + "\" lcDelay=\"1\" lfDelay=\"1\" cbappid=\"served-app\"" +

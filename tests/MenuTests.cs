@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using ChartboostSDK;
 using UnityEngine;
@@ -124,18 +122,13 @@ public class MenuTests : Host
         Click(intro.Btn_Store);
         Engine.Run(1.5f);
         StorePage store = intro.storePage.GetComponent<StorePage>();
-        TextWriter log = Console.Error;
-        StringWriter errors = new StringWriter();
-        Console.SetError(errors);
-        Click(store.Btn_BuyNoAds);
-        Click(store.Btn_BuyCars);
+        string errors = ErrorsDuring(() => { Click(store.Btn_BuyNoAds); Click(store.Btn_BuyCars); });
         Load("CarSelection", () => Make<CarSelection>("CarSelection"));
         Assert.Equal(5, PlayerPrefs.GetInt(GameEnumCars.UnlockedCars));
         Application.LoadLevel("Intro");
         Engine.Run(2 * Frame);
         ClickEventManager.CheckGUIClick("Btn_BuyLevels");
-        Console.SetError(log);
-        Assert.DoesNotContain("ClickEventManager", errors.ToString());
+        Assert.Equal("", errors);
         Assert.Equal(("true", 5, 15), (PlayerPrefs.GetString("NoAds"), PlayerPrefs.GetInt(GameEnumCars.UnlockedCars), PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels)));
         store = IntroManager.introManagerScript.storePage.GetComponent<StorePage>();
         Assert.DoesNotContain(new[] { store.Btn_BuyNoAds, store.Btn_BuyCars, store.Btn_BuyLevels }, b => b.gameObject.activeSelf);

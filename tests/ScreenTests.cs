@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using ChartboostSDK;
 using EnergyBarToolkit;
@@ -146,11 +145,6 @@ public class ScreenTests : Host
         MadMatrix.Scale(ref m, 2, 2, 2);
         MadMatrix.Rotate(ref m, 0, 0, 90);
         Assert.Equal((-4, 2, 6), ((int)Math.Round(m[0, 3]), (int)Math.Round(m[1, 3]), (int)Math.Round(m[2, 3])));
-        TextWriter errors = Console.Error;
-        StringWriter written = new StringWriter();
-        Console.SetError(written);
-        MadDebug.Internal("Bar broken");
-        Console.SetError(errors);
-        Assert.StartsWith("Bar broken\nThis is an internal error.", written.ToString());
+        Assert.StartsWith("Bar broken\nThis is an internal error.", ErrorsDuring(() => MadDebug.Internal("Bar broken")));
     }
 }
