@@ -119,6 +119,7 @@ public class ScreenTests : Host
             Fresh();
             Load(scene, () => { });
             StaticVariables.currentLevel = level;
+            StaticVariables.gameComplete = button == "Btn_GHome";
             ClickEventManager.CheckGUIClick(button);
             Engine.Step(Frame);
             Assert.Equal(("LoadingGame", next), (Application.loadedLevelName, LoadingGame.levelNameLoad));
