@@ -195,7 +195,6 @@ public abstract class Host
         Input.touches = on == null ? new Touch[0] : new[] { new Touch { phase = phase, position = Middle(on), deltaPosition = new Vector2(dx, dy) } };
     }
 
-    /// <summary>A game config as the ad server sends it; st is the state list, more holds extra nodes.</summary>
     /// <summary>What is logged as an error while the action runs.</summary>
     protected static string ErrorsDuring(Action action)
     {
@@ -206,6 +205,7 @@ public abstract class Host
         return errors.ToString();
     }
 
+    /// <summary>A game config as the ad server sends it; st is the state list, more holds extra nodes.</summary>
     protected static byte[] Config(string st, string more = "", string gameAttributes = "")
     {
         return Encoding.UTF8.GetBytes("<gameconfigs><g1 st=\"" + st + "\" lcDelay=\"1\" lfDelay=\"1\" cbappid=\"served-app\"" +
