@@ -19,7 +19,7 @@ public class AudioManager : MonoBehaviour {
 
     void OnDisable()
     {
-        if (_manger != null)
+        if (_manger == this)
         {
             _manger = null;
         }

@@ -13,14 +13,19 @@ public class GuiTextureAnimation : MonoBehaviour {
     {
         StartCoroutine("ChangeTexture");
     }
+    void OnDisable()
+    {
+        StopAllCoroutines();
+    }
 	IEnumerator ChangeTexture() 
 	{
 		for (int i = 0; i < _loading.Length; i++) {
 			_target.guiTexture.texture = _loading[i].texture;
 			yield return new WaitForSeconds(delay);
 		}
-		// Restarting the coroutine loops the animation forever; an empty sprite array would
-		// restart it every frame with no wait.
+		// Restarting the coroutine loops the animation forever; an empty sprite array waits a
+		// frame before each restart.
+		if (_loading.Length == 0) yield return null;
 		StartCoroutine("ChangeTexture");
 
 	}

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Xml;
 using System;
+using System.Globalization;
 using ChartboostSDK;
 
 /// <summary>
@@ -64,7 +65,8 @@ public class IntegerReadXML : IntegerMoreGames {
 
 		/// <summary>
 		/// Sources are tried in order: primary URL, then backup URL, then the bundled Resources
-		/// file. With no network, the bundled file is used straight away.
+		/// file. A source that fails or answers with text that is not XML, such as a portal page,
+		/// is skipped. With no network, the bundled file is used straight away.
 		/// </summary>
 		public IEnumerator LoadXMLData()
 		{
@@ -75,7 +77,7 @@ public class IntegerReadXML : IntegerMoreGames {
 						WWW www = new WWW(AdIDs.XML_Url);
 						yield return www;
 						
-						if (www.error == null) 
+						if (www.error == null && IsXml(www.text)) 
 						{
 								xmlDoc = new XmlDocument ();
 								// A null resolver stops LoadXml from fetching external DTDs or
@@ -87,7 +89,7 @@ public class IntegerReadXML : IntegerMoreGames {
 						{
 								www = new WWW(AdIDs.Backup_XML_Url);
 								yield return www;
-								if (www.error == null) 
+								if (www.error == null && IsXml(www.text)) 
 								{
 										xmlDoc = new XmlDocument ();
 										xmlDoc.XmlResolver = null;
@@ -110,6 +112,24 @@ public class IntegerReadXML : IntegerMoreGames {
 		}
 		
 		/// <summary>
+		/// True when the downloaded text parses as XML.
+		/// </summary>
+		static bool IsXml(string text)
+		{
+				try
+				{
+						XmlDocument doc = new XmlDocument ();
+						doc.XmlResolver = null;
+						doc.LoadXml (text);
+						return true;
+				}
+				catch (XmlException)
+				{
+						return false;
+				}
+		}
+		
+		/// <summary>
 		/// Reads the node named "g" plus AdIDs.Xml_ID; for example, Xml_ID 7 reads gameconfigs/g7.
 		/// The g node, publisher, MoreGames, mg1 or mg2 and mpad must exist. Promo and AdDelay are
 		/// optional.
@@ -128,10 +148,10 @@ public class IntegerReadXML : IntegerMoreGames {
 				MoreGamesPackageName = nodList.Item(0).Attributes.GetNamedItem("url").Value;
 				NeedMoreGames = System.Boolean.Parse (nodList.Item (0).Attributes.GetNamedItem ("need").Value);
 				nodList = xmlDoc.SelectNodes("gameconfigs/g" + AdIDs.Xml_ID);
-				// float.Parse uses the device's current culture, so the decimal separator in these
-				// values follows the locale.
-				levelCompAddDelay = float.Parse (nodList.Item (0).Attributes.GetNamedItem ("lcDelay").Value);
-				levelFailAddDelay = float.Parse (nodList.Item (0).Attributes.GetNamedItem ("lfDelay").Value);
+				// The config is written with a dot as the decimal separator on every device, so
+				// these values are read in the invariant culture, not the device's locale.
+				levelCompAddDelay = float.Parse (nodList.Item (0).Attributes.GetNamedItem ("lcDelay").Value, CultureInfo.InvariantCulture);
+				levelFailAddDelay = float.Parse (nodList.Item (0).Attributes.GetNamedItem ("lfDelay").Value, CultureInfo.InvariantCulture);
 				if (xmlDoc.SelectNodes ("gameconfigs/Promo").Count > 0) {
 						nodList = xmlDoc.SelectNodes ("gameconfigs/Promo");
 						PromoCode = nodList.Item (0).Attributes.GetNamedItem ("code").Value;
@@ -531,7 +551,7 @@ public class IntegerReadXML : IntegerMoreGames {
 				AdIDs.IsPortraitGame = bool.Parse(xmldoc.SelectNodes("adsetup/IsPortraitGame")[0].InnerText);
 				
 				AdIDs.NextLevel = xmldoc.SelectNodes("adsetup/NextLevel")[0].InnerText;
-				AdIDs.NextLevelLoadTime = float.Parse (xmldoc.SelectNodes("adsetup/LevelLoadTime")[0].InnerText);
+				AdIDs.NextLevelLoadTime = float.Parse (xmldoc.SelectNodes("adsetup/LevelLoadTime")[0].InnerText, CultureInfo.InvariantCulture);
 				AdIDs.ClientID = xmldoc.SelectNodes("adsetup/ClientID")[0].InnerText;
 				AdIDs.LeaderBoardID = xmldoc.SelectNodes("adsetup/LeaderBoardID")[0].InnerText;
 				AdIDs.GameUrl = xmldoc.SelectNodes("adsetup/MarketLink")[0].InnerText;

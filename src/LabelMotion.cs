@@ -12,9 +12,8 @@ public class LabelMotion : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// PingPong(2, t) returns 2 while t is at least 2, and before that counts 2 down toward 0
-		// and back up, so the label settles at y = 2.
-		pingPongY = Mathf.PingPong (2.0f, Time.time);
+		// PingPong(t, 2) counts up from 0 to 2 and back down, over and over, so the label bobs.
+		pingPongY = Mathf.PingPong (Time.time, 2.0f);
         Debug.Log(pingPongY);
 		// The Lerp eases y about deltaTime of the remaining gap per frame instead of jumping
 		// there.

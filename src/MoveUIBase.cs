@@ -18,6 +18,7 @@ public class MoveUIBase : MonoBehaviour {
 	public float delay;
 	
 	public float _val;
+	private float _xVal;
 	
 	public iTween.EaseType effectType;
 	public iTween.LoopType loopType;
@@ -33,6 +34,7 @@ public class MoveUIBase : MonoBehaviour {
 			Vector3 pos = transform.position;
 			
 			_val = pos.x;
+			_xVal = pos.x;
 			
 			if(left){
 				
@@ -79,7 +81,7 @@ public class MoveUIBase : MonoBehaviour {
 	IEnumerator Call(){
 			yield return new WaitForSeconds(delay);
 			if(xDir){
-				iTween.MoveTo(gameObject,iTween.Hash("x",_val,"looptype",loopType,"time",time,"easeType", effectType));
+				iTween.MoveTo(gameObject,iTween.Hash("x",_xVal,"looptype",loopType,"time",time,"easeType", effectType));
 			}
 			if(yDir){
 				iTween.MoveTo(gameObject,iTween.Hash("y",_val,"looptype",loopType,"time",time,"easeType", effectType));

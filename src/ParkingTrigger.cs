@@ -10,6 +10,7 @@ public class ParkingTrigger : MonoBehaviour {
 		
 		bool CarFront ;
 		bool CarBack ;
+		bool ParkWaiting ;
 		GameObject BarSlider;
 		public GameObject[] PathFollowCount;
 		
@@ -56,12 +57,18 @@ public class ParkingTrigger : MonoBehaviour {
 								CarBack = true;
 						}
 			
-						// OnTriggerStay runs every physics step, so a new CarParked coroutine
-						// starts on each step while both markers are inside.
+						// OnTriggerStay runs every physics step, so a CarParked coroutine starts
+						// only when none is waiting; while one waits the bar stays at 85.
 						if (CarFront == true && CarBack == true) 
 						{
 								EnergyBar.ValuePassed = 75;
-								StartCoroutine (CarParked (2));
+								if (ParkWaiting == false) 
+								{
+										StartCoroutine (CarParked (2));
+								} else 
+								{
+										EnergyBar.ValuePassed = 85;
+								}
 						}
 				}
 		}
@@ -107,8 +114,10 @@ public class ParkingTrigger : MonoBehaviour {
 		/// </summary>
 		IEnumerator CarParked (float ParkedSec)
 		{
+				ParkWaiting = true;
 				EnergyBar.ValuePassed = 85;
 				yield return new WaitForSeconds (ParkedSec);
+				ParkWaiting = false;
 				if (CarFront == true && CarBack == true) 
 				{
 					GameManager.gameManager.LevelWin ();

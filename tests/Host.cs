@@ -208,7 +208,7 @@ public abstract class Host
     /// <summary>A game config as the ad server sends it; st is the state list, more holds extra nodes.</summary>
     protected static byte[] Config(string st, string more = "", string gameAttributes = "")
     {
-        return Encoding.UTF8.GetBytes("<gameconfigs><g1 st=\"" + st + "\" lcDelay=\"1\" lfDelay=\"1\" cbappid=\"served-app\"" +
+        return Encoding.UTF8.GetBytes("<gameconfigs><g1 st=\"" + st + "\" lcDelay=\"1.5\" lfDelay=\"2.5\" cbappid=\"served-app\"" +
             " cbsecret=\"served-secret\" admobid=\"served-unit\" " + gameAttributes + "/><publisher name=\"Served+Studio\"/>" +
             "<MoreGames url=\"com.example.other\" need=\"false\"/><mg1 linkto=\"p\" exitlinkto=\"pe\"/><mg2 linkto=\"l\" exitlinkto=\"le\"/>" +
             more + "</gameconfigs>");

@@ -72,7 +72,7 @@ public class LevelTests : Host
         wheel.car = controller;
         wheel.wheelModel = Part(prefab, "Tyre", new Vector3(0.5f, -0.3f, 0.8f)).transform;
         wheel.suspensionSpringPos = 0.2f;
-        Part(prefab, "Mudguard", new Vector3(0.5f, 0, 0.8f)).AddComponent<Mudguard>().wheel = wheel;
+        Part(prefab, "Mudguard", new Vector3(0.5f, 0, 1.2f)).AddComponent<Mudguard>().wheel = wheel;
         Part(prefab, "Spring", new Vector3(0.5f, 0, 0.8f)).AddComponent<Suspension>().wheel = wheel;
         Level("Level03");
         GameObject car = Car();
@@ -84,6 +84,7 @@ public class LevelTests : Host
         Assert.InRange(car.transform.eulerAngles.y, 1, 90);
         Assert.Matches(@"^\d+ mph \nGear: [1-5]/5\n", GameObject.Find("Speedo").guiText.text);
         Assert.Equal(30, GameObject.Find("Mudguard").transform.localRotation.eulerAngles.y, 3);
+        Assert.Equal(1.2f, GameObject.Find("Mudguard").transform.localPosition.z, 3);
         Assert.Equal(0.2f, GameObject.Find("Spring").transform.localPosition.y, 3);
         Finger(Control("Acceleration"), TouchPhase.Ended);
         Engine.Step(Frame);
@@ -165,9 +166,9 @@ public class LevelTests : Host
         Assert.Equal(25, EnergyBar.ValuePassed);
         Drive(car, 10, 30);
         Assert.Equal(85, EnergyBar.ValuePassed);
-        Engine.Run(2);
-        Assert.NotNull(GameObject.FindGameObjectsWithTag("Untagged").FirstOrDefault(o => o.name == "One shot audio" && o.audio.clip == GameManager.gameManager._parkcomplete));
-        Engine.Run(0.6f);
+        Engine.Run(2.4f);
+        Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), o => o.name == "One shot audio" && o.audio.clip == GameManager.gameManager._parkcomplete);
+        Engine.Run(0.2f);
         Assert.Equal("LevelWin", Application.loadedLevelName);
         Assert.Equal(TimerControl.missionTimer, StaticVariables.levelTime);
         ParkingLevel("Level09");

@@ -150,6 +150,7 @@ public class SceneryTests : Host
             title = Make<CarTitileDrop>("Title");
             loading = Gui("Loading", 0.5f, 0.5f);
             Make<GuiTextureAnimation>("Spinner", g => { g._target = loading.gameObject; g._loading = frames; });
+            Make<GuiTextureAnimation>("Idle", g => g._loading = new Sprite[0]);
             label = Make<LabelMotion>("Label").gameObject;
             slider = Make<MoveUIBase>("Slider", m => { m.xDir = m.left = true; m.delay = 0.5f; m.time = 1; m.transform.position = new Vector3(5, 0, 0); }).gameObject;
             model = Make<movecar>("Parade").car;
@@ -170,6 +171,8 @@ public class SceneryTests : Host
         Assert.True(title.DustEffect.activeSelf);
         Assert.Equal(5, slider.transform.position.x, 3);
         Assert.InRange(label.transform.position.y, 0.5f, 2);
+        Engine.Run(1);
+        Assert.InRange(label.GetComponent<LabelMotion>().pingPongY, 0.5f, 1.5f);
         Assert.InRange(model.transform.position.x, 0.1f, 0.3f);
     }
 }

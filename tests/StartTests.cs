@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.IO;
+using System.Text;
 using ChartboostSDK;
 using UnityEngine;
 using Xunit;
@@ -62,8 +64,12 @@ public class StartTests : Host
         {
             web.Files["config.xml"] = Config("0_2_3_0");
             PromiseAdsManager ads = Splash(web.Root + "config.xml");
-            Engine.Run(0.2f);
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try { Engine.Run(0.2f); }
+            finally { CultureInfo.CurrentCulture = culture; }
             Assert.Equal(("Served+Studio", "2", "3", "served-app"), (ads.PublisherName, ads.AppodealData, ads.AdmobXmlData, CBSettings.appId));
+            Assert.Equal((1.5f, 2.5f), (IntegerReadXML.levelCompAddDelay, IntegerReadXML.levelFailAddDelay));
         }
     }
 
@@ -73,13 +79,15 @@ public class StartTests : Host
         using (Served web = new Served())
         {
             web.Files["backup.xml"] = Config("0_2_3_0");
-            foreach (string backup in new[] { "backup.xml", "gone.xml" })
+            web.Files["portal.html"] = Encoding.UTF8.GetBytes("<html><p>Sign in</html>");
+            foreach (string sources in new[] { "missing.xml backup.xml", "portal.html backup.xml", "missing.xml gone.xml", "portal.html portal.html" })
             {
                 Fresh();
-                PromiseAdsManager ads = Splash(web.Root + "missing.xml");
-                AdIDs.Backup_XML_Url = web.Root + backup;
+                string[] urls = sources.Split(' ');
+                PromiseAdsManager ads = Splash(web.Root + urls[0]);
+                AdIDs.Backup_XML_Url = web.Root + urls[1];
                 Engine.Run(0.2f);
-                Assert.Equal(backup == "gone.xml" ? "Example+Studios" : "Served+Studio", ads.PublisherName);
+                Assert.Equal(urls[1] == "backup.xml" ? "Served+Studio" : "Example+Studios", ads.PublisherName);
             }
         }
     }

@@ -195,6 +195,8 @@ namespace UnityEngine
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
+        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 v = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
@@ -245,6 +247,7 @@ namespace UnityEngine
         {
             return StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null));
         }
+        public void StopAllCoroutines() { Engine.routines.RemoveAll(c => ReferenceEquals(c.owner, this)); }
         public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Pending(this, methodName, Engine.now + time)); }
     }
 
