@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class AudioManager : MonoBehaviour {
     public AudioClip _audio;
-    public static AudioManager _manger;
+    public static AudioManager _manager;
     public bool loopOff;
 
     /// <summary>
@@ -11,17 +11,17 @@ public class AudioManager : MonoBehaviour {
     /// </summary>
     void OnEnable()
     {
-        if (_manger == null)
+        if (_manager == null)
         {
-            _manger = this;
+            _manager = this;
         }
     }
 
     void OnDisable()
     {
-        if (_manger == this)
+        if (_manager == this)
         {
-            _manger = null;
+            _manager = null;
         }
     }
 	// Use this for initialization

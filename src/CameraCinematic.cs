@@ -4,7 +4,7 @@ using System.Collections;
 public class CameraCinematic : MonoBehaviour {
 
 	public static CameraCinematic cinema;
-	private GameObject CamCinamatic;
+	private GameObject CamCinematic;
 	private GameObject CamFollow;
 	private GameObject camPosi;
 	
@@ -16,10 +16,10 @@ public class CameraCinematic : MonoBehaviour {
 		cinema = this;
 		
 		CamFollow = GameObject.Find("Car Camera Rig");
-		CamCinamatic = GameObject.Find("CCTV Camera");
+		CamCinematic = GameObject.Find("CCTV Camera");
 		camPosi = GameObject.Find("2_CamPosi");
 		// Scene objects must carry these exact names, or the Find calls return null.
-		CamCinamatic.gameObject.SetActive(false);	
+		CamCinematic.gameObject.SetActive(false);	
 		FollowCam = true;
 	}
 	
@@ -29,14 +29,14 @@ public class CameraCinematic : MonoBehaviour {
 		if(Input.GetKey(KeyCode.C))
 		{
 			CamFollow.gameObject.SetActive(false);
-			CamCinamatic.gameObject.SetActive(true);
+			CamCinematic.gameObject.SetActive(true);
 			// Slow motion at 0.3 also slows the WaitForSeconds timers that use scaled time.
 			Time.timeScale = 0.3f;
 		}
 		if(Input.GetKey(KeyCode.V))
 		{
 			CamFollow.gameObject.SetActive(true);
-			CamCinamatic.gameObject.SetActive(false);
+			CamCinematic.gameObject.SetActive(false);
 			Time.timeScale = 1;
 		}
 	}
@@ -44,7 +44,7 @@ public class CameraCinematic : MonoBehaviour {
 	public void CinemaCam()
 	{
 		CamFollow.gameObject.SetActive(false);
-		CamCinamatic.gameObject.SetActive(true);
+		CamCinematic.gameObject.SetActive(true);
 		Time.timeScale = 0.3f;
 		FollowCam = false;
 		// The 3-second wait runs in scaled time, so at 0.3 it lasts about 10 real seconds.
@@ -59,10 +59,10 @@ public class CameraCinematic : MonoBehaviour {
 			print("Position Changed");
 			// When the flag is set, the cinematic camera is moved to the preset spot before it is
 			// hidden.
-			CamCinamatic.transform.position = camPosi.transform.position;
+			CamCinematic.transform.position = camPosi.transform.position;
 		}
 		CamFollow.gameObject.SetActive(true);
-		CamCinamatic.gameObject.SetActive(false);	
+		CamCinematic.gameObject.SetActive(false);	
 		Time.timeScale = 1;
 		FollowCam = true;
 	}

@@ -4,14 +4,14 @@ public class CarDisplayRotation : MonoBehaviour {
 
     private bool forMobile;
     public static GameObject _parentToRotateByUser;
-    private GameObject _temp;
+    private GameObject _rotationTarget;
 
     private bool canRotate;
 	// Use this for initialization
 	void Start () {
         forMobile = true;
         // A hidden helper object holds the rotation the user asked for; the car slerps toward it.
-        _temp = new GameObject();
+        _rotationTarget = new GameObject();
         canRotate = true;
 	}
 	
@@ -27,7 +27,7 @@ public class CarDisplayRotation : MonoBehaviour {
                 if (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved)
                 {
                     // Rotates 6 degrees per unit of horizontal drag.
-                    _temp.transform.Rotate(-Vector3.up, touch.deltaPosition.x * 6);
+                    _rotationTarget.transform.Rotate(-Vector3.up, touch.deltaPosition.x * 6);
                 }
             }
         }
@@ -35,7 +35,7 @@ public class CarDisplayRotation : MonoBehaviour {
         {
             if (Input.GetMouseButton(0))
             {
-                _temp.transform.Rotate(-Vector3.up, Input.GetAxis("Mouse X") * 6);
+                _rotationTarget.transform.Rotate(-Vector3.up, Input.GetAxis("Mouse X") * 6);
             }
         }
         
@@ -43,7 +43,7 @@ public class CarDisplayRotation : MonoBehaviour {
         {
             // _parentToRotateByUser is refreshed each frame by CarSelection; a factor of
             // 10*deltaTime smooths the turn.
-            _parentToRotateByUser.transform.rotation = Quaternion.Slerp(_parentToRotateByUser.transform.rotation, _temp.transform.rotation, Time.deltaTime*10);
+            _parentToRotateByUser.transform.rotation = Quaternion.Slerp(_parentToRotateByUser.transform.rotation, _rotationTarget.transform.rotation, Time.deltaTime*10);
         }
 	}
 }

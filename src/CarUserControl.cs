@@ -110,7 +110,7 @@ Input.multiTouchEnabled = true;
 		{
 			if (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved) 
 			{
-				InputRecieved(touch.position);	
+				InputReceived(touch.position);	
 			}
 			else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 			{
@@ -152,7 +152,7 @@ float GUITextureWidth;
 float GUIPageWidth = 1280f;
 float GUIPageHeight = 800f;
 
-	private void InputRecieved (Vector3 MouseInput)
+	private void InputReceived (Vector3 MouseInput)
 	{
 			// Forward throttle rises 0.1 per touched frame while pedal is at most speed, so it can
 			// end one step above speed.

@@ -159,16 +159,16 @@ public class IntegerReadXML : IntegerMoreGames {
 
 				Debug.Log ("current id info : " + CurrentIDInfo + " :: " + PromoCode);
 				
-				string[] temp =  CurrentIDInfo.Split('_');
-				if(temp[0] == "1")
+				string[] stParts =  CurrentIDInfo.Split('_');
+				if(stParts[0] == "1")
 				{
 						IsMenuAdOn = true;
 				}
 				
-				AppodealData = temp[1];
-				AdmobXmlData = temp[2];
+				AppodealData = stParts[1];
+				AdmobXmlData = stParts[2];
 				
-				if(temp[3] == "1")
+				if(stParts[3] == "1")
 				{
 						IsNoAdsButton = true;
 				}
@@ -232,7 +232,7 @@ public class IntegerReadXML : IntegerMoreGames {
 				AdIDs.Admob_ID = nodList.Item(0).Attributes.GetNamedItem("admobid").Value;
 				// Provisional values, recomputed below once adtoaddelay is known.
 				PromiseAdsManager.requestAt = AdIDs.AdDelayTime - 15;
-				PromiseAdsManager.adshowenAt = -AdIDs.AdDelayTime;
+				PromiseAdsManager.adShownAt = -AdIDs.AdDelayTime;
 
 				try{
 						if(nodList.Item(0).Attributes.GetNamedItem("adtoaddelay") != null)
@@ -250,15 +250,15 @@ public class IntegerReadXML : IntegerMoreGames {
 				}
 				// Under 15 s there is no room for a 15 s lead time, so the request is made after 1
 				// s. Otherwise the request is made 15 s before the delay ends. For example, a
-				// delay of 60 gives requestAt 45 and adshowenAt -60, so Time.time > -60 + 60
+				// delay of 60 gives requestAt 45 and adShownAt -60, so Time.time > -60 + 60
 				// allows the first AdMob ad right after start.
 				if(AdIDs.AdDelayTime < 15)
 				{
 						PromiseAdsManager.requestAt = 1;
-						PromiseAdsManager.adshowenAt = -1;
+						PromiseAdsManager.adShownAt = -1;
 				}else{
 						PromiseAdsManager.requestAt = AdIDs.AdDelayTime - 15;
-						PromiseAdsManager.adshowenAt = -AdIDs.AdDelayTime;
+						PromiseAdsManager.adShownAt = -AdIDs.AdDelayTime;
 				}
 				// When the menu promo runs, the scene change waits for its close or failure path.
 				if(IsMenuAdOn && IsInternetAvailable())

@@ -21,10 +21,10 @@ public class LevelFailScript : MonoBehaviour {
 		// Failed is a world object, so only its z is animated, with an elastic ease for the
 		// bounce.
 		iTween.MoveTo(Failed.gameObject, iTween.Hash("z", -0.2f, "delay", 0, "time", 1, "easetype", iTween.EaseType.easeInOutElastic));
-		Invoke ("lvelfailAdd", 1.0f);
+		Invoke ("levelFailAdd", 1.0f);
 		PromiseAdsManager.Instance.ShowAd (GameState.LEVEL_FAIL);
 	}
-	void lvelfailAdd() {
+	void levelFailAdd() {
 	}
 	// Update is called once per frame
 	void Update () {

@@ -23,7 +23,7 @@ public class PromiseAdsManager : IntegerReadXML {
 		/// <summary>
 		/// Overwritten by readDataToVariables once the config has loaded.
 		/// </summary>
-		public static float adshowenAt = -90f;
+		public static float adShownAt = -90f;
 		public static int requestAt = 75;
 		void Awake()
 		{
@@ -75,7 +75,7 @@ public class PromiseAdsManager : IntegerReadXML {
 				}
 				
 				//Admob interstitial
-				if(Time.time > adshowenAt + AdIDs.AdDelayTime && PlayerPrefs.GetString("NoAds", "false") != "true")
+				if(Time.time > adShownAt + AdIDs.AdDelayTime && PlayerPrefs.GetString("NoAds", "false") != "true")
 				{
 						if(AdmobXmlData.Contains((int)currentState + ""))
 						{
@@ -131,7 +131,7 @@ public class PromiseAdsManager : IntegerReadXML {
 		private void showAdmobFinalU5()
 		{
 			AdMobAndroid.displayInterstital();
-			adshowenAt = Time.time;
+			adShownAt = Time.time;
 			Invoke("nextAdRequestTime",requestAt);
 				Debug.Log("Renlatia  Ad readdy and Showing.....");
 				return;

@@ -109,7 +109,7 @@ public class StartTests : Host
                 Assert.Equal(full ? "http://x/exit.html" : "le", ads.ExitPageURL);
                 Assert.Equal(full ? "SERVED" : "PROMO2015", ads.PromoCode);
                 Assert.Equal(full ? 10 : delay ? 40 : 0, AdIDs.AdDelayTime);
-                Assert.Equal(delay ? (25, -40f) : (1, -1f), (PromiseAdsManager.requestAt, PromiseAdsManager.adshowenAt));
+                Assert.Equal(delay ? (25, -40f) : (1, -1f), (PromiseAdsManager.requestAt, PromiseAdsManager.adShownAt));
             }
         }
     }
