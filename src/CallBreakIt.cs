@@ -3,7 +3,6 @@ using UnityEngine;
 public class CallBreakIt : MonoBehaviour {
 
 	public GameObject[] glassObjects;
-	private BreakGlass GlassBreak;
 	// Use this for initialization
 	void Start () {
 		
@@ -19,8 +18,7 @@ public class CallBreakIt : MonoBehaviour {
 			for(int i=0;i<glassObjects.Length;i++)
 			{
 				// Each tagged object must carry a BreakGlass component, or this call fails.
-				GlassBreak = glassObjects[i].gameObject.GetComponent<BreakGlass>();
-				GlassBreak.BreakIt();
+				glassObjects[i].gameObject.GetComponent<BreakGlass>().BreakIt();
 			}
 		}
 	}
@@ -36,8 +34,7 @@ public class CallBreakIt : MonoBehaviour {
 	{
 		for(int i=0;i<glassObjects.Length;i++)
 		{
-			GlassBreak = glassObjects[i].gameObject.GetComponent<BreakGlass>();
-			GlassBreak.BreakIt();
+			glassObjects[i].gameObject.GetComponent<BreakGlass>().BreakIt();
 		}
 	}
 }

@@ -23,20 +23,14 @@ public class GroundedCar : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter(Collider TrigGrounded){
-		if (true){
-			isGrounded = true;
-		}
+		isGrounded = true;
 	}
 	
 	void OnTriggerStay(Collider TrigGrounded){
-		if (true){
-			isGrounded = true;
-		}
+		isGrounded = true;
 	}
 	
 	void OnTriggerExit(Collider TrigAir){
-		if (true){
-			isGrounded = false;
-		}
+		isGrounded = false;
 	}
 }

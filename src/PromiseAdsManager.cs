@@ -194,8 +194,7 @@ public class PromiseAdsManager : IntegerReadXML {
 						// never points back to this game.
 						if(MoreGamesPackageName.Length > 3 && MoreGamesPackageName != AdIDs.GamePackageName)
 						{
-								string moGameURL = "market://details?id=" + MoreGamesPackageName;
-								Application.OpenURL(moGameURL);
+								Application.OpenURL("market://details?id=" + MoreGamesPackageName);
 						}
 				
 				}
@@ -203,9 +202,7 @@ public class PromiseAdsManager : IntegerReadXML {
 				{
 						// The publisher name is inserted as it is, so it must already be in query
 						// form, e.g. "+" for spaces.
-						string tstring = "market://search?q=pub:{0}";
-						string temp = string.Format (tstring, Instance.PublisherName);
-						Application.OpenURL (temp);
+						Application.OpenURL (string.Format ("market://search?q=pub:{0}", Instance.PublisherName));
 				
 				}
 		}
